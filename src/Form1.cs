@@ -73,10 +73,10 @@ namespace TelviVex
 			//
 			InitializeComponent();
 
-			// Keeps the folder of the running module with its trailing backslash, so data file
+			// Keeps the folder of the running module with its trailing separator, so data file
 			// names can be appended directly.
 			sPathToApp = System.Reflection.Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName;
-			sPathToApp = sPathToApp.Substring(0, sPathToApp.LastIndexOf("\\")+1);
+			sPathToApp = sPathToApp.Substring(0, sPathToApp.LastIndexOf(System.IO.Path.DirectorySeparatorChar)+1);
 			
 			sPathToAppSlashes = sPathToApp.Replace("\\", "/").Substring(1);
 				
@@ -455,7 +455,7 @@ namespace TelviVex
                                // to the browser control; the message codes and parameters are
                                // passed as they stand. Case 8 does the same with a different key
                                // code.
-                               IntPtr hd = System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle;
+                               IntPtr hd = this.Handle;
                                mAlt = Microsoft.WindowsCE.Forms.Message.Create(hd, 0x100, (IntPtr)0x26, (IntPtr)1);  
                                Microsoft.WindowsCE.Forms.MessageWindow.PostMessage(ref mAlt);
        
@@ -469,7 +469,7 @@ namespace TelviVex
 			 break;
 				case 8 :
 			
-                               IntPtr hdCopy = System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle;
+                               IntPtr hdCopy = this.Handle;
 
                                  mCtrl = Microsoft.WindowsCE.Forms.Message.Create(hdCopy, 0x100, (IntPtr)0x28, (IntPtr)1);  
                                  Microsoft.WindowsCE.Forms.MessageWindow.PostMessage(ref mCtrl);
