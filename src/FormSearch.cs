@@ -49,7 +49,6 @@ namespace TelviVex
 		{
 			int nMaxChapter = aVersesIndex[aVersesIndex[comboBoxBooks.SelectedIndex + 1]];
 			comboBoxChapter.Items.Clear();
-			comboBoxChapter.SelectedIndex = -1;
 			for (int nChapter = 1; nChapter <= nMaxChapter; nChapter++)
 			{
 				comboBoxChapter.Items.Add(Convert.ToString(nChapter));

@@ -187,6 +187,8 @@ public class Form1Tests
 			WhenOpen<FormSearch>(d =>
 			{
 				d.comboBoxBooks.SelectedIndex = 76;
+				Assert.Equal(-1, d.comboBoxChapter.SelectedIndex);
+				Assert.Equal(2, d.comboBoxChapter.Items.Count);
 				d.DialogResult = DialogResult.Yes;
 			});
 			Call(f, "menuItemFav_Click", f, EventArgs.Empty);
