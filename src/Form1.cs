@@ -489,7 +489,7 @@ namespace TelviVex
 		/// <summary>
 		/// Every word narrows the result by intersection with the verses found so far. A word that
 		/// finds no verse at all is skipped and leaves the result unchanged. Input is lowercased
-		/// and split on white space; empty pieces from repeated spaces are ignored.
+		/// and split on white space; empty pieces from repeated spaces, and a lone *, are ignored.
 		/// </summary>
 		private void FindWordsAndFillVerseList (string strWords, System.Windows.Forms.ListBox listBoxVerses)
 		{
@@ -505,7 +505,7 @@ namespace TelviVex
 			aFoundVersesTotal.Clear();
 			foreach ( string wordsIn in words )
 			{
-			    if (!(wordsIn == ""))	
+			    if (!(wordsIn == "" || wordsIn == "*"))	
 			    {
 				string word = wordsIn;
 				// Without whole-word matching every word becomes a prefix search; a word typed
@@ -695,7 +695,7 @@ namespace TelviVex
 			strMaskWord = convert2Raw(strMaskWord);
 			string sComp;
 			ArrayList aFoundVersesTotal = new ArrayList(1000);
-			int nMinElem = 0 ;
+			int nMinElem = -1 ;
 			// Shifting the index file length by 2 gives the entry count, one 4-byte entry per
 			// word.
 			int nMaxElem = Convert.ToInt32(aWordsIndex.FileLength >> 2) ;
@@ -735,9 +735,9 @@ namespace TelviVex
 			
 			// Go left 
 			int i;
-			// Walks left from the match; the first word that no longer starts with the prefix ends
-			// the loop.
-			for (	i = nCurElem - 1 ; 
+			// Walks left from the match; the first word that no longer starts with the prefix, or
+			// the start of the index, ends the loop.
+			for (	i = nCurElem - 1 ; i >= 0 &&
 					String.Compare(
 					strMaskWord, 0 , 
 					sComp = aWordsData.GetWord_raw(aWordsIndex[i]) , 
@@ -750,7 +750,7 @@ namespace TelviVex
 				
 			
 				// Go right 
-			for (	i = nCurElem + 1 ; 
+			for (	i = nCurElem + 1 ; i < Convert.ToInt32(aWordsIndex.FileLength >> 2) &&
 					String.Compare(
 					strMaskWord, 0 , 
 					sComp = aWordsData.GetWord_raw(aWordsIndex[i]) , 
@@ -783,7 +783,7 @@ namespace TelviVex
 		{
 			strWord =  convert2Raw(strWord);
 			string sComp;
-			int nMinElem = 0 ;
+			int nMinElem = -1 ;
 			int nMaxElem = Convert.ToInt32(aWordsIndex.FileLength >> 2) ;
 			int nCurElem = 0 ;
 			int nCmpResult = 0 ;

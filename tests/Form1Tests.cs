@@ -240,6 +240,11 @@ public class Form1Tests
 			Assert.Equal("Быт.1:12 2Иоан.1:1", Find(f, "ЕЁ", true));
 			Assert.Equal("Быт.1:9", Find(f, "соберё", false));
 
+			// Prefixes of the first and the last words in the index, and a lone *.
+			Assert.StartsWith("Быт.1:5 Быт.1:10 4Цар.1:1 ", Find(f, "а", false));
+			Assert.Equal("", Find(f, "*", false));
+			Assert.Equal("Быт.1:9 Деян.1:1 Тов.2:1", Find(f, "я", false));
+
 			Assert.Equal("", Find(f, "", true));
 			Assert.Equal("Быт.1:9", Where(f));
 		}

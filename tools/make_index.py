@@ -35,12 +35,11 @@ for book in range(1, 78):
 def raw(word):
     return word.replace("ё", chr(184))
 
-# One record below every word (empty) and one above (™, no letter), so the searches' walks end.
-order = [""] + sorted(words, key=raw) + ["\u2122"]
+order = sorted(words, key=raw)
 dat, idx = b"", []
 for w in order:
     idx.append(len(dat))
-    places = words.get(w, [])
+    places = words[w]
     b = w.encode("cp1251")
     dat += bytes([len(b)]) + b + struct.pack("<i", len(places)) + b"".join(bytes(p) for p in places)
 open(folder + "/verses.idx", "wb").write(struct.pack("<%di" % len(verses), *verses))
