@@ -213,7 +213,7 @@ namespace TelviVex
 		}
 
 
-		private void menuItem5_Click(object sender, System.EventArgs e)
+		private void menuItemExit_Click(object sender, System.EventArgs e)
 		{
 			Application.Exit();
 		}
@@ -1213,7 +1213,7 @@ namespace TelviVex
 			// menuItemExit
 			// 
 			this.menuItemExit.Text = "Выход";
-			this.menuItemExit.Click += new System.EventHandler(this.menuItem5_Click);
+			this.menuItemExit.Click += new System.EventHandler(this.menuItemExit_Click);
 			// 
 			// menuItemFav
 			// 

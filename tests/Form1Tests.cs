@@ -342,7 +342,7 @@ public class Form1Tests
 	public void Exit_EndsTheProgram()
 	{
 		Form1 f = Start();
-		Call(f, "menuItem5_Click", f, EventArgs.Empty);
+		Call(f, "menuItemExit_Click", f, EventArgs.Empty);
 		Application.DoEvents();
 		Assert.False(f.Visible);
 		Assert.Empty(Application.OpenForms);
