@@ -450,36 +450,33 @@ namespace TelviVex
 					break;				
 				case 7  :  
                                         
-				Microsoft.WindowsCE.Forms.Message mCtrl, mAlt;
+				Microsoft.WindowsCE.Forms.Message mDown, mUp;
                                // Posts a key press and release to the main window, then a message
                                // to the browser control; the message codes and parameters are
                                // passed as they stand. Case 8 does the same with a different key
                                // code.
-                               IntPtr hd = this.Handle;
-                               mAlt = Microsoft.WindowsCE.Forms.Message.Create(hd, 0x100, (IntPtr)0x26, (IntPtr)1);  
-                               Microsoft.WindowsCE.Forms.MessageWindow.PostMessage(ref mAlt);
+                               mUp = Microsoft.WindowsCE.Forms.Message.Create(this.Handle, 0x100, (IntPtr)Keys.Up, (IntPtr)1);  
+                               Microsoft.WindowsCE.Forms.MessageWindow.PostMessage(ref mUp);
        
-                               mAlt = Microsoft.WindowsCE.Forms.Message.Create(hd, 0x101, (IntPtr)0x26, (IntPtr)1);
-                               Microsoft.WindowsCE.Forms.MessageWindow.PostMessage(ref mAlt);
+                               mUp = Microsoft.WindowsCE.Forms.Message.Create(this.Handle, 0x101, (IntPtr)Keys.Up, (IntPtr)1);
+                               Microsoft.WindowsCE.Forms.MessageWindow.PostMessage(ref mUp);
 	
-                         Microsoft.WindowsCE.Forms.Message mSelAll ;
-                              mSelAll = Microsoft.WindowsCE.Forms.Message.Create(webBrowser1.Handle, 0x100, (IntPtr)0x21 ,(IntPtr)0xC001);	
-                              Microsoft.WindowsCE.Forms.MessageWindow.PostMessage(ref mSelAll); 
+                         Microsoft.WindowsCE.Forms.Message mPageUp ;
+                              mPageUp = Microsoft.WindowsCE.Forms.Message.Create(webBrowser1.Handle, 0x100, (IntPtr)Keys.PageUp ,(IntPtr)0xC001);	
+                              Microsoft.WindowsCE.Forms.MessageWindow.PostMessage(ref mPageUp); 
 			 
 			 break;
 				case 8 :
 			
-                               IntPtr hdCopy = this.Handle;
-
-                                 mCtrl = Microsoft.WindowsCE.Forms.Message.Create(hdCopy, 0x100, (IntPtr)0x28, (IntPtr)1);  
-                                 Microsoft.WindowsCE.Forms.MessageWindow.PostMessage(ref mCtrl);
+                                 mDown = Microsoft.WindowsCE.Forms.Message.Create(this.Handle, 0x100, (IntPtr)Keys.Down, (IntPtr)1);  
+                                 Microsoft.WindowsCE.Forms.MessageWindow.PostMessage(ref mDown);
        
-                                 mCtrl = Microsoft.WindowsCE.Forms.Message.Create(hdCopy, 0x101, (IntPtr)0x28, (IntPtr)1);
-                                 Microsoft.WindowsCE.Forms.MessageWindow.PostMessage(ref mCtrl);
+                                 mDown = Microsoft.WindowsCE.Forms.Message.Create(this.Handle, 0x101, (IntPtr)Keys.Down, (IntPtr)1);
+                                 Microsoft.WindowsCE.Forms.MessageWindow.PostMessage(ref mDown);
 	
-                               Microsoft.WindowsCE.Forms.Message mC;
-                                 mC = Microsoft.WindowsCE.Forms.Message.Create(webBrowser1.Handle, 0x100, (IntPtr)0x22 ,(IntPtr)0xC001);	
-                                 Microsoft.WindowsCE.Forms.MessageWindow.PostMessage(ref mC); 	
+                               Microsoft.WindowsCE.Forms.Message mPageDown;
+                                 mPageDown = Microsoft.WindowsCE.Forms.Message.Create(webBrowser1.Handle, 0x100, (IntPtr)Keys.PageDown ,(IntPtr)0xC001);	
+                                 Microsoft.WindowsCE.Forms.MessageWindow.PostMessage(ref mPageDown); 	
 				
 			break;
 			}
