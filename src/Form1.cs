@@ -101,7 +101,7 @@ namespace TelviVex
 			dialogOptions.numericFontSize2.Value = appSettings.FontSize2;
 			dialogSearch.bAutoDisplayOption = dialogOptions.checkBoxAutoDisplay.Checked = appSettings.AutoDisplay == 1;
 		  listBoxVerses.Font = new System.Drawing.Font(listBoxVerses.Font.Name, 
-                            (float)appSettings.FontSize2 , System.Drawing.FontStyle.Regular );       
+                            appSettings.FontSize2 , System.Drawing.FontStyle.Regular );       
           
      
           // The shorter screen side decides the icon set, so portrait and landscape give the same
@@ -228,7 +228,7 @@ namespace TelviVex
 			
 			dialogOptions.listBoxVersesSample.Font = new System.Drawing.Font(
 			dialogOptions.listBoxVersesSample.Font.Name, 
-                        (float)Convert.ToInt32(dialogOptions.numericFontSize2.Value), 
+                        Convert.ToInt32(dialogOptions.numericFontSize2.Value), 
                         System.Drawing.FontStyle.Regular );
 
 			dialogOptions.ShowDialog();
@@ -240,7 +240,7 @@ namespace TelviVex
 			appSettings.AutoDisplay = dialogOptions.checkBoxAutoDisplay.Checked ? 1 : 0;
 
 		  listBoxVerses.Font = new System.Drawing.Font(listBoxVerses.Font.Name, 
-                            (float)appSettings.FontSize2 , System.Drawing.FontStyle.Regular );       
+                            appSettings.FontSize2 , System.Drawing.FontStyle.Regular );       
                               		
 			
 			appSettings.Commit();
@@ -355,15 +355,9 @@ namespace TelviVex
 				{
 					webBrowser1.DocumentText = s;
 				} else {
-					System.IO.StreamWriter file =new System.IO.StreamWriter(sPathToApp +"TmpFile.html");
-				
-					try {
-					file.Write(s);
-					}
-					finally
+					using (System.IO.StreamWriter file =new System.IO.StreamWriter(sPathToApp +"TmpFile.html"))
 					{
-					if (file!=null)
-					   ((IDisposable)file).Dispose();
+					file.Write(s);
 					}
 					webBrowser1.Url =new Uri("file:///"+sPathToAppSlashes+"TmpFile.html#sel");
 
@@ -530,8 +524,7 @@ namespace TelviVex
 						{
 							if (aFoundVersesTotal.Count > 0) 
 							{
-								ArrayList aFoundVerses = aFoundVersesTotal;
-								aFoundVersesTotal = IntersectSortedArrays(aFoundVersesTemp , aFoundVerses);
+								aFoundVersesTotal = IntersectSortedArrays(aFoundVersesTemp , aFoundVersesTotal);
 
 							}
 						}
@@ -557,8 +550,7 @@ namespace TelviVex
 							ArrayList aFoundVersesTemp = aWordsData.GetVersesList(aWordsIndex[i]);
 							if (aFoundVersesTotal.Count > 0) 
 							{
-								ArrayList aFoundVerses = aFoundVersesTotal;
-								aFoundVersesTotal = IntersectSortedArrays(aFoundVersesTemp , aFoundVerses);
+								aFoundVersesTotal = IntersectSortedArrays(aFoundVersesTemp , aFoundVersesTotal);
 
 							}
 							
@@ -666,14 +658,12 @@ namespace TelviVex
 			
 			while (i < aFoundVerses.Count)
 			{	
-				abVerseTemp  = (byte[])aFoundVerses[i];
-				aFoundVersesTotal.Add(abVerseTemp);
+				aFoundVersesTotal.Add(aFoundVerses[i]);
 				i++;
 			}
 			for (; j < aFoundVersesTemp.Count ; j++ )
 			{
-				abVerseTemp2 = (byte[])aFoundVersesTemp[j];
-				aFoundVersesTotal.Add(abVerseTemp2);
+				aFoundVersesTotal.Add(aFoundVersesTemp[j]);
 			}
 			
 			return aFoundVersesTotal;
@@ -737,7 +727,7 @@ namespace TelviVex
 			for (	i = nCurElem - 1 ; i >= 0 &&
 					String.Compare(
 					strMaskWord, 0 , 
-					sComp = aWordsData.GetWord_raw(aWordsIndex[i]) , 
+					aWordsData.GetWord_raw(aWordsIndex[i]) , 
 					0, strMaskWord.Length , StringComparison.Ordinal) == 0 ; i-- 
 			    )
 			{
@@ -750,7 +740,7 @@ namespace TelviVex
 			for (	i = nCurElem + 1 ; i < Convert.ToInt32(aWordsIndex.FileLength >> 2) &&
 					String.Compare(
 					strMaskWord, 0 , 
-					sComp = aWordsData.GetWord_raw(aWordsIndex[i]) , 
+					aWordsData.GetWord_raw(aWordsIndex[i]) , 
 					0, strMaskWord.Length , StringComparison.Ordinal) == 0 ; i++ 
 			    )
 			{
@@ -874,9 +864,7 @@ namespace TelviVex
 		{
 			int nStartBook = aVersesIndex[nBook];
 			int nStartChapter = aVersesIndex[nStartBook + nChapter];
-			int nMaxVerse = aVersesIndex[nStartChapter ] - 1 ;
-			
-			return nMaxVerse;
+			return aVersesIndex[nStartChapter ] - 1 ;
 		}
 		/// <summary>
 		/// The first value of a book's table is its chapter count.
@@ -885,13 +873,11 @@ namespace TelviVex
 		{
 			int nStartBook = aVersesIndex[nBook];
 			
-			int MaxChapter = aVersesIndex[nStartBook];
-			return MaxChapter;
+			return aVersesIndex[nStartBook];
 		}
 		private void showQuote()
 		{
-			ArrayList aWordsToHighlight = new ArrayList();
-			showQuote(aWordsToHighlight);
+			showQuote(new ArrayList());
 		}
 		private void showQuote(ArrayList aWordsToHighlight)
 		{
@@ -997,8 +983,7 @@ namespace TelviVex
 		private int IntVal(byte[] ByteArr)
 		{
 			
-			int n = (ByteArr[0] << 16 ) + ( ByteArr[1] << 8 ) + ByteArr[2];
-			return n;
+			return (ByteArr[0] << 16 ) + ( ByteArr[1] << 8 ) + ByteArr[2];
 		} 
 
 		private void buttonCloseVerses_Click(object sender, System.EventArgs e)
