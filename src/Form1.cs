@@ -273,8 +273,8 @@ namespace TelviVex
 					Convert.ToString(dialogOptions.numericFontSizeMain.Value)  +
 					"pt;'>";
 					
-					string ss;
-					string sss;
+					string sBefore;
+					string sAfter;
 					bool bFound = false;
 				
 					// A second press collapses back to the single current verse, or to verse 1
@@ -316,21 +316,21 @@ namespace TelviVex
 							
 							if (nCurVerse == nHighlight )
 							{
-							 	ss = "<div style='background-color:#FFFFBB;'>";
-							 	sss = "</div>";
+							 	sBefore = "<div style='background-color:#FFFFBB;'>";
+							 	sAfter = "</div>";
 							 	bFound = true;
 							} else {
-						     		ss = "";
-						     		sss = "";
+						     		sBefore = "";
+						     		sAfter = "";
 						     	}
 						     	
 						     	if (nCurVerse == nMarked)
 						     	{
-						     	ss = "<a name='sel'></a>"+ss;
+						     	sBefore = "<a name='sel'></a>"+sBefore;
 						     	}
 						
-							s = s  + ss
-							+ getVerse(dialogSearch.comboBoxBooks.SelectedIndex + 1,dialogSearch.comboBoxChapter.SelectedIndex + 1, nCurVerse , false) + sss
+							s = s  + sBefore
+							+ getVerse(dialogSearch.comboBoxBooks.SelectedIndex + 1,dialogSearch.comboBoxChapter.SelectedIndex + 1, nCurVerse , false) + sAfter
 							+ "<br>"; 
 							
 							// Updating the bar only on verses 1, 6, 11 and so on keeps repaints
